@@ -162,6 +162,7 @@ public class CreateRandLvl : MonoBehaviour
                 {
                     _enemyTypes[i]._insideActor = pinsPrefabs[pin_rand.Next(pinsPrefabs.Length)];
                 }
+                _enemyTypes[i]._posType = (PosType)poses[i];
                 // Kittens are placed in row order. y lies inside this row's vertical band and x
                 // lies between the previous and current row positions.
                 if (indexer_point < 3 && points[indexer_point] == i)
@@ -175,7 +176,6 @@ public class CreateRandLvl : MonoBehaviour
                     indexer_point++;
                 }
                 currentHeigth -= _enemyTypes[i].deltaY;
-                _enemyTypes[i]._posType = (PosType)poses[i];
                 
             }
             _level.levels[l].enemies = _enemyTypes;

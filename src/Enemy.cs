@@ -7,7 +7,7 @@ public enum PosType { highest, centre, low };
 /// By declaration order dioganalInverse is 6, so build is 9. Inserting members before it shifts
 /// both values.
 /// </summary>
-public enum MoveType { static_type, movable, top_down, rotary, afterHitTop, dioganal, dioganalInverse, build = dioganalInverse + 3 };
+public enum MoveType { frozen, movable, top_down, rotary, afterHitTop, dioganal, dioganalInverse, build = dioganalInverse + 3 };
 
 
 /// <summary>

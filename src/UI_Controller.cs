@@ -622,6 +622,7 @@ public class UI_Controller : MonoBehaviour
 
     public void Share()
     {
+        StartCoroutine(TakeSSAndShare());
     }
 
     IEnumerator TakeSSAndShare()

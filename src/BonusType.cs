@@ -1,0 +1,1 @@
+public enum BonusType { slowTime, shield };
