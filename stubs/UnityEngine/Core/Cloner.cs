@@ -96,7 +96,7 @@ namespace UnityEngine
 
         static bool Serialized(FieldInfo f, bool engineType)
         {
-            if (f.IsNotSerialized || f.IsStatic || f.IsLiteral)
+            if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsStatic || f.IsLiteral)
                 return false;
             if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))
                 return false;
@@ -111,7 +111,7 @@ namespace UnityEngine
                 return SerializableType(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
                 return SerializableType(t.GetGenericArguments()[0]);
-            return t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System");
+            return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System");
         }
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)
