@@ -441,7 +441,7 @@ public class UI_Controller : MonoBehaviour
                 
                 LoseRestarter.SetActive(false);
 
-                // Losses are counted per level. Moving to another level restarts the count at 0.
+                // Losses are counted per level. Moving to another level restarts the count at 1.
                 if (PlayerPrefs.GetInt("PlayingLevel", 0) == SavingGame._savingGame.levels.currentLvl)
                 {
                     PlayerPrefs.SetInt("PlayingLevelLosetime", PlayerPrefs.GetInt("PlayingLevelLosetime") + 1);
@@ -458,7 +458,7 @@ public class UI_Controller : MonoBehaviour
                 else
                 {
                     PlayerPrefs.SetInt("PlayingLevel", SavingGame._savingGame.levels.currentLvl);
-                    PlayerPrefs.SetInt("PlayingLevelLosetime", 0);
+                    PlayerPrefs.SetInt("PlayingLevelLosetime", 1);
                 }
 
                 foreach (var item in resumeObj)
