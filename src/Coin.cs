@@ -52,8 +52,7 @@ public class Coin : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-
+        if (other.tag == "Player")
             getCat();
-
     }
 }
