@@ -27,7 +27,10 @@ namespace Example
             controller.anim = cat.AddComponent<Animator>();
             controller.safeModeAnim = cat.AddComponent<Animation>();
             controller.Cat = cat;
-            Example.Make.Trigger(Example.Make.Add<Cat>("Feet", cat.transform).gameObject, 0.5f).GetComponent<Cat>().isNeg = true;
+            Cat feet = Example.Make.Add<Cat>("Feet", cat.transform);
+            feet.isNeg = true;
+            Example.Make.Trigger(feet.gameObject, 0.5f);
+            feet.gameObject.AddComponent<Rigidbody>().isKinematic = true;
             Example.Make.Add<MeshRenderer>("Coat", cat.transform);
             Example.Make.Add<MeshRenderer>("Face", cat.transform).gameObject.AddComponent<CharacterMaterial>().mainTexture = new Texture2D();
             Example.Make.Add<EyeOpenClose>("Eyes").Skin = cat;
