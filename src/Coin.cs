@@ -52,7 +52,9 @@ public class Coin : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
+
         if (other.tag == "Player")
             getCat();
+
     }
 }
