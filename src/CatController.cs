@@ -247,7 +247,6 @@ public class CatController : MonoBehaviour
                         }
                         if (isBonusLvl)
                         {
-                            coin.Coin += coints;
                             bonusCoint.text = coints.ToString();
                         }
                         Cat.transform.parent = null;
