@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine, written for this project: a legacy clip player that remembers what it was told to play.
+// Stand-in for the Unity engine, written for this project: a legacy clip player that only
+// remembers that it was told to play.
 namespace UnityEngine
 {
     public class Animation : Behaviour
@@ -6,29 +7,12 @@ namespace UnityEngine
         [System.NonSerialized]
         bool playing;
 
-        [System.NonSerialized]
-        string playingClip;
-
         public bool isPlaying { get { return playing; } }
 
-        // Plays the default clip.
-        public bool Play()
+        public bool Play(string animation = null)
         {
             playing = true;
-            playingClip = null;
             return true;
-        }
-
-        public bool Play(string animation)
-        {
-            playing = true;
-            playingClip = animation;
-            return true;
-        }
-
-        public bool IsPlaying(string name)
-        {
-            return playing && playingClip == name;
         }
     }
 }

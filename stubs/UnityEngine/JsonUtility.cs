@@ -51,21 +51,5 @@ namespace UnityEngine
         {
             return JsonSerializer.Deserialize<T>(json, options);
         }
-
-        // Reads the JSON into an existing object; fields the JSON lacks keep their values.
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            Type type = objectToOverwrite.GetType();
-            using JsonDocument doc = JsonDocument.Parse(json);
-            foreach (JsonProperty entry in doc.RootElement.EnumerateObject())
-            {
-                FieldInfo field = type.GetField(entry.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (field == null || field.IsDefined(typeof(NonSerializedAttribute)))
-                    continue;
-                if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
-                    continue;
-                field.SetValue(objectToOverwrite, entry.Value.Deserialize(field.FieldType, options));
-            }
-        }
     }
 }

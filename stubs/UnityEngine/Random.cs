@@ -3,13 +3,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random source = new System.Random();
-
-        // Starts the sequence again from a seed, for repeatable runs.
-        public static void InitState(int seed)
-        {
-            source = new System.Random(seed);
-        }
+        static readonly System.Random source = new System.Random();
 
         // A value from min to max, either end included.
         public static float Range(float min, float max)

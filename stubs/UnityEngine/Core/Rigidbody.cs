@@ -7,27 +7,12 @@ namespace UnityEngine
         public Vector3 velocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
 
+        /// <summary>For a body of mass 1: a force acts over the frame, an impulse at once.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            if (isKinematic)
-                return;
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force * (Time.deltaTime / mass);
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.deltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force * (1f / mass);
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
+            if (!isKinematic)
+                velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
         }
     }
 }

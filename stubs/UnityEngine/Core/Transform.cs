@@ -129,11 +129,6 @@ namespace UnityEngine
             World.Refresh(gameObject);
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public Transform GetChild(int index)
         {
             return children[index];
