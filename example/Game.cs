@@ -18,6 +18,17 @@ namespace Example
         {
             Host.Reset();
             Host.Build(Assets.Make);
+            Generate();
+            Host.Frame(0f);
+            Host.AddScene("Loader", LoaderScene.Build);
+            Host.AddScene("GamePanel", GamePanelScene.Build);
+            Host.AddScene("Tutorial", TutorialScene.Build);
+            Host.AddScene("Bonus", BonusScene.Build);
+        }
+
+        /// <summary>The level generator over the Levels asset, as the editor ran it; it starts with the next frame.</summary>
+        public static void Generate()
+        {
             Host.Build(() =>
             {
                 CreateRandLvl generator = Make.Add<CreateRandLvl>("LevelGenerator");
@@ -25,11 +36,6 @@ namespace Example
                 generator.pinsPrefabs = Assets.pins;
                 generator.propsPrefabs = Assets.props;
             });
-            Host.Frame(0f);
-            Host.AddScene("Loader", LoaderScene.Build);
-            Host.AddScene("GamePanel", GamePanelScene.Build);
-            Host.AddScene("Tutorial", TutorialScene.Build);
-            Host.AddScene("Bonus", BonusScene.Build);
         }
 
         public static void Frames(int count)

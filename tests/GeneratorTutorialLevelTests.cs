@@ -17,13 +17,7 @@ namespace Tests
         {
             Game.Setup();
             PlayerPrefs.SetInt("tutorialComplate", 1);
-            Host.Build(() =>
-            {
-                CreateRandLvl generator = Make.Add<CreateRandLvl>("Generator");
-                generator._level = Assets.levels;
-                generator.pinsPrefabs = Assets.pins;
-                generator.propsPrefabs = Assets.props;
-            });
+            Game.Generate();
             Game.Frames(1);
             Assert.False(PlayerPrefs.HasKey("tutorialComplate"));
             Level[] levels = Assets.levels.levels;
