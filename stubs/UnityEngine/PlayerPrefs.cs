@@ -7,18 +7,15 @@ namespace UnityEngine
     {
         // Each key holds one value of one type: int, float or string.
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        static readonly object gate = new object();
 
         static void Set(string key, object value)
         {
-            lock (gate)
-                values[key] = value;
+            values[key] = value;
         }
 
         static T Get<T>(string key, T defaultValue)
         {
-            lock (gate)
-                return values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
+            return values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
@@ -34,20 +31,17 @@ namespace UnityEngine
 
         public static bool HasKey(string key)
         {
-            lock (gate)
-                return values.ContainsKey(key);
+            return values.ContainsKey(key);
         }
 
         public static void DeleteKey(string key)
         {
-            lock (gate)
-                values.Remove(key);
+            values.Remove(key);
         }
 
         public static void DeleteAll()
         {
-            lock (gate)
-                values.Clear();
+            values.Clear();
         }
 
         // Nothing to write: the values live only as long as the process.

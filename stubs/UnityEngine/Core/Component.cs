@@ -29,9 +29,9 @@ namespace UnityEngine
             return owner.GetComponentInParent<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
-            return owner.GetComponentsInChildren<T>(includeInactive);
+            return owner.GetComponentsInChildren<T>();
         }
     }
 }

@@ -104,22 +104,22 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, list);
             return list.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        static void Collect<T>(GameObject go, List<T> list)
         {
-            if (!includeInactive && !go.activeInHierarchy)
+            if (!go.activeInHierarchy)
                 return;
             foreach (Component c in go.components)
                 if (c is T found && !c.destroyed)
                     list.Add(found);
             foreach (Transform child in go.transform.children)
-                Collect(child.gameObject, includeInactive, list);
+                Collect(child.gameObject, list);
         }
     }
 }

@@ -86,7 +86,7 @@ namespace UnityEngine
         /// <summary>The active components of the type in the scene, in the order they were made.</summary>
         public static List<T> Live<T>()
         {
-            return new List<T>(World.Live<T>(false));
+            return new List<T>(World.Live<T>());
         }
 
         /// <summary>What the scripts threw; the engine, like Unity, logs it and goes on.</summary>

@@ -94,7 +94,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (T found in World.Live<T>(false))
+            foreach (T found in World.Live<T>())
                 return found;
             return null;
         }

@@ -89,10 +89,10 @@ namespace UnityEngine
                 Refresh(child.gameObject);
         }
 
-        internal static IEnumerable<T> Live<T>(bool includeInactive)
+        internal static IEnumerable<T> Live<T>()
         {
             foreach (GameObject go in objects.ToArray())
-                if (go.live && (includeInactive || go.activeInHierarchy))
+                if (go.live && go.activeInHierarchy)
                     foreach (Component c in go.components.ToArray())
                         if (c is T found && !c.destroyed)
                             yield return found;
@@ -101,7 +101,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Running()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (MonoBehaviour mb in Live<MonoBehaviour>(false))
+            foreach (MonoBehaviour mb in Live<MonoBehaviour>())
                 if (mb.onEnabled)
                     list.Add(mb);
             return list;
@@ -312,7 +312,7 @@ namespace UnityEngine
         {
             List<Collider> colliders = new List<Collider>();
             List<Rigidbody> bodies = new List<Rigidbody>();
-            foreach (Collider c in Live<Collider>(false))
+            foreach (Collider c in Live<Collider>())
                 if (c.enabled)
                 {
                     colliders.Add(c);
