@@ -201,6 +201,7 @@ namespace Example
             boss.looseRoupe = Make.Text("BossCutRope", boss.transform, "the boss cut the rope", false).gameObject;
             boss.louseGround = Make.Text("BossLanded", boss.transform, "the boss landed first", false).gameObject;
             boss.louseTxt = Make.Object("BossLoseText", boss.transform);
+            boss.speed = 1;
             boss.hitSounds = Make.Blanks<AudioClip>(2);
             Make.Blank(boss);
         }

@@ -53,7 +53,9 @@ namespace Tests
             CatController cat = Play.Find<CatController>();
             Assert.True(Play.Shown("BossTutorial") && Play.Shown("BossLine"));
             Assert.Equal(3, Icons());
-            Assert.NotEqual(new Vector3(-15, 0, 0), boss.transform.position);
+            // The boss sinks at about the pace of the held cat (15 units in 3 s), so a chase can catch it.
+            Play.Seconds(3);
+            Assert.InRange(boss.transform.position.y, -30f, -5f);
 
             Vector3 at = cat.Cat.transform.position;
             for (int health = 2; health >= 0; health--)
@@ -66,11 +68,11 @@ namespace Tests
                 // A second touch before the boss reaches its waypoint does not count.
                 Game.Frames(1);
                 boss.transform.position = at;
-                Game.Frames(15);
+                Play.Seconds(5);
                 Assert.Equal(health, Icons());
             }
             Assert.True(cat.Win && Play.Shown("BossSmoke") && Play.Shown("WinPanel"));
-            Game.Frames(150);
+            Play.Seconds(30);
             Assert.True(boss.endGame);
             Assert.True(cat.isCatAlive && !Play.Shown("BossLanded"));
         }
