@@ -1,5 +1,8 @@
-// Stand-in for the Unity engine, written for this project: saved preferences, kept in memory for the process.
+// Stand-in for the Unity engine, written for this project: saved preferences, kept in memory, and
+// in a file where the host names one, as a phone keeps them between launches.
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -7,6 +10,9 @@ namespace UnityEngine
     {
         // Each key holds one value of one type: int, float or string.
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        // Where Save writes the values, a line each as "type key value"; null keeps them in memory only.
+        internal static string file;
 
         static void Set(string key, object value)
         {
@@ -44,9 +50,34 @@ namespace UnityEngine
             values.Clear();
         }
 
-        // Nothing to write: the values live only as long as the process.
         public static void Save()
         {
+            if (file == null)
+                return;
+            List<string> lines = new List<string>();
+            foreach (KeyValuePair<string, object> pair in values)
+            {
+                string type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
+                lines.Add(type + " " + pair.Key + " " + string.Format(CultureInfo.InvariantCulture, "{0}", pair.Value));
+            }
+            File.WriteAllLines(file, lines);
+        }
+
+        // Reads the values that Save wrote, where the file exists.
+        internal static void Load()
+        {
+            if (!File.Exists(file))
+                return;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] parts = line.Split(' ', 3);
+                if (parts[0] == "int")
+                    SetInt(parts[1], int.Parse(parts[2], CultureInfo.InvariantCulture));
+                else if (parts[0] == "float")
+                    SetFloat(parts[1], float.Parse(parts[2], CultureInfo.InvariantCulture));
+                else
+                    SetString(parts[1], parts[2]);
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine, written for this project: the host's side, which Unity has and a
 // program here must drive. It registers the scene builders and the Resources assets, makes assets,
 // loads the first scene, runs frames, puts the finger down or up, presses keys, sets the screen
-// size and resets the whole world between tests.
+// size, keeps the PlayerPrefs in a file and resets the whole world between tests.
 using System;
 using System.Collections.Generic;
 
@@ -75,6 +75,14 @@ namespace UnityEngine
         public static void Key(KeyCode key)
         {
             Input.keyThisFrame = key;
+        }
+
+        /// <summary>Keeps the PlayerPrefs in the file between launches: read now where it exists, and
+        /// written by PlayerPrefs.Save, which the host calls once more when the game closes.</summary>
+        public static void KeepPrefs(string file)
+        {
+            PlayerPrefs.file = file;
+            PlayerPrefs.Load();
         }
 
         public static void SetScreen(int width, int height)
