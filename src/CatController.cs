@@ -85,7 +85,7 @@ public class CatController : MonoBehaviour
     public GameObject doubleCointParticle;
     public bool isGround;
     public Animation safeModeAnim;
-    float safeModeTime = 3f;
+    float safeModeTime;
     float feverTime;
     int feverCount;
     #endregion

@@ -198,8 +198,7 @@ namespace Tests
             LoadLevel(0, () => Rows(false, (4, Assets.props[0]), (11, Assets.pins[0])));
             PlayerPrefs.SetFloat("BestPoint", 0.5f);
             Game.Click("Play");
-            // Past the safe mode, a whole swing later.
-            Play.Find<CatController>().safeModeIsActive = false;
+            // A swing later, when the drop meets the saw.
             Game.Frames(93);
             Host.Finger(true);
             Game.Frames(10);

@@ -133,8 +133,6 @@ namespace Tests
             Game.Frames(1);
             Game.Click("StartTap");
             tutorialController first = Play.Find<tutorialController>();
-            Play.Find<CatController>().safeModeIsActive = false;
-            Play.Seconds(3.1f);
             UnityEngine.Object.Instantiate(Assets.props[0], Play.Find<CatController>().Cat.transform.position, Quaternion.identity);
             Game.Frames(2);
             Assert.True(Play.Shown("LosePanel"));

@@ -22,9 +22,6 @@ namespace Tests
             Game.Frames(1);
             Game.Click("Play");
             Game.Frames(1);
-            // Past the safe mode that a level starts in.
-            CatController.c.safeModeIsActive = false;
-            Play.Seconds(3.1f);
             return CatController.c;
         }
 

@@ -98,10 +98,14 @@ namespace Tests
         public void SafeModeRunsThreeSecondsFromFirstPress()
         {
             CatController c = Level(0);
-            // The countdown waits for the first press.
-            Play.Seconds(4);
+            // A level starts without safe mode; a resume gives it, and its countdown waits for the first press.
             GameObject saw = Put(Assets.props[0]);
             Game.Frames(1);
+            Assert.False(c.isCatAlive);
+            Assert.True(Game.Click("Resume"));
+            Play.Seconds(4);
+            Touch(saw);
+            Assert.True(c.isCatAlive);
             Hold(0.1f);
             Play.Seconds(2.5f);
             Touch(saw);
