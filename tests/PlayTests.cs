@@ -178,8 +178,6 @@ namespace Tests
         public void SawKillsAndHoldsCat()
         {
             CatController c = Level(0);
-            Hold(0.1f);
-            Play.Seconds(3);
             GameObject saw = Put(Assets.props[0]);
             Game.Frames(1);
             Assert.False(c.isCatAlive);
@@ -193,8 +191,6 @@ namespace Tests
         public void ShieldBreaksOnHazard()
         {
             CatController c = Level(0);
-            Hold(0.1f);
-            Play.Seconds(3);
             c.getShield();
             GameObject point = Put(Assets.props[0]);
             point.tag = "Point";
@@ -210,8 +206,6 @@ namespace Tests
         public void BoxesScoreOnceAndLetGo()
         {
             CatController c = Level(2);
-            Hold(0.1f);
-            Play.Seconds(3);
             GameObject boxes = Put(Assets.props[1]);
             Game.Frames(1);
             Touch(boxes);
