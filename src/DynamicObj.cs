@@ -9,7 +9,7 @@ public class DynamicObj : MonoBehaviour {
     // Use this for initialization
     void Start () {
         _rigidbody = GetComponent<Rigidbody> ();
-        material = GetComponent<Material> ();
+        material = GetComponent<Renderer> ().material;
 
         // color starts as opaque white, and gotoColor is the same white with alpha zero.
         color = Color.white;

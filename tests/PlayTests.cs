@@ -212,6 +212,7 @@ namespace Tests
             Assert.Equal(3, c.score);
             Assert.True(c.isCatAlive);
             Assert.All(boxes.GetComponentsInChildren<Rigidbody>(), b => Assert.True(!b.isKinematic && b.useGravity));
+            Assert.Empty(Host.errors);
         }
 
         [Fact]
