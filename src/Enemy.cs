@@ -58,11 +58,14 @@ public class Enemy : MonoBehaviour {
 
 
         // Настраиваем врагов и их количество
-        if (enemy._countType == CountType.triple)
+        // Triples are moved to the centre start point that Awake did not choose, so the outer
+        // copies sit either side of the middle one.
+        if (enemy._countType == CountType.triple) {
             enemy._posType = PosType.centre;
+            startPos.x = startPositions [(int)enemy._posType].transform.position.x;
+            transform.position = startPos;
+        }
 
-        // Start runs after Awake, so forcing centre for triples does not move the start position
-        // already chosen.
         switch (enemy._countType) {
         case CountType.Alone:
             // Rotary copies sit deltaX off centre so the spinning parent swings them in a circle.

@@ -151,13 +151,14 @@ namespace Tests
         {
             Game.Setup();
             KittenType[] kittens = { new KittenType { startPos = new Vector3(2, -5, 0), isRight = true }, new KittenType { startPos = new Vector3(-3, -15, 0) } };
-            Assets.levels.levels[4] = new Level { enemies = new[] { Row(frozen, Alone, PosType.low), Row(frozen, couple, PosType.highest), Row(frozen, triple) }, kittens = kittens };
+            Assets.levels.levels[4] = new Level { enemies = new[] { Row(frozen, Alone, PosType.low), Row(frozen, couple, PosType.highest), Row(frozen, triple, PosType.low) }, kittens = kittens };
             Host.LoadScene("GamePanel");
             SavingGame._savingGame.levels.currentLvl = 4;
             Game.Frames(1);
             List<Enemy> rows = Host.Live<Enemy>();
             Assert.Equal(new[] { new Vector3(5, 2.5f, 0), new Vector3(-5, -7.5f, 0), new Vector3(0, -17.5f, 0) }, rows.Select(e => e.transform.position));
             Assert.Equal(new[] { 1, 2, 3 }, rows.Select(e => e.GetComponentsInChildren<Pins>().Length));
+            Assert.Equal(new[] { 0f, -5f, 5f }, rows[2].GetComponentsInChildren<Pins>().Select(p => p.transform.position.x));
             List<Kitten> live = Host.Live<Kitten>();
             Assert.Equal(kittens.Select(k => k.startPos), live.Select(k => k.transform.position));
             Assert.Equal(new[] { 0f, 180f }, live.Select(k => (float)Math.Round(k.transform.rotation.eulerAngles.y)));
