@@ -79,9 +79,10 @@ public class Enemy : MonoBehaviour {
                 else
                     obj1 = Instantiate (enemy._insideActor, transform);
             }
-            // This is only a first target. movable switches it to ±15 once the offset passes ±9,
-            // so the copy first heads right.
+            // These are only first targets. movable switches goTo1 to ±15 once the offset passes ±9,
+            // so the copy first heads right; diagonal copies head along their line.
             goTo1 = transform.position.x + 75;
+            goTo2 = transform.position.y + (enemy._moveType == MoveType.dioganalInverse ? -75 : 75);
             break;
         case CountType.couple:
             if (obj1 == null)

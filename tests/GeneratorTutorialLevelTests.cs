@@ -196,7 +196,10 @@ namespace Tests
                     if (move == top_down)
                         Assert.Equal(centre.x, copy.position.x);
                     if (move == dioganal || move == dioganalInverse)
+                    {
                         Assert.Equal(move == dioganal, step.x * step.y > 0);
+                        Assert.Equal(move == dioganal ? copy.position.x - centre.x : centre.x - copy.position.x, copy.position.y - centre.y, 3);
+                    }
                     if (move == rotary)
                         Assert.True(copy.rotation == Quaternion.identity && row.transform.rotation != Quaternion.identity);
                     if (move == afterHitTop)
