@@ -200,7 +200,8 @@ public class abADManager : MonoBehaviour
                 {
                     rewardShowing = false;
                     isRewarded = false;
-
+                    // A video that fails to play gets no close callback, so the audio comes back here.
+                    AudioListener.pause = false;
                 };
         // On abandon isRewarded stays false, so close skips the action and leaves it stored until
         // the next request replaces it.

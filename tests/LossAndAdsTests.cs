@@ -212,6 +212,10 @@ namespace Tests
         public void SkinVideoGivesCoinSkinsInTurn()
         {
             Level(0);
+            PolyBaseApi.abandonReward = true;
+            Assert.True(Game.Click("SkinVideo"));
+            Assert.False(AudioListener.pause);
+            PolyBaseApi.abandonReward = false;
             for (int i = 1; i < 4; i++)
             {
                 Assert.True(Game.Click("SkinVideo"));

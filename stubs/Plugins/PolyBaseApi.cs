@@ -6,7 +6,7 @@ namespace Polymer
         // Whether a rewarded video is ready; tests may switch it off.
         public static bool rewardReady = true;
 
-        // When set, the next rewarded videos are closed before their end and give no reward.
+        // When set, the next rewarded videos fail to play and give no reward.
         public static bool abandonReward;
 
         public static void initPolyAdSDK(int mode)
@@ -18,15 +18,17 @@ namespace Polymer
             return rewardReady;
         }
 
-        // Plays the video at once: Given then Close when watched to its end, Abandon then Close otherwise.
+        // Plays the video at once: Given then Close when it plays; only Abandon when it fails to play.
         public static void showRewardAd(string id)
         {
             if (!rewardReady)
                 return;
             if (abandonReward)
+            {
                 UPSDK.UPRewardDidAbandonCallback?.Invoke(id, "");
-            else
-                UPSDK.UPRewardDidGivenCallback?.Invoke(id, "");
+                return;
+            }
+            UPSDK.UPRewardDidGivenCallback?.Invoke(id, "");
             UPSDK.UPRewardDidCloseCallback?.Invoke(id, "");
         }
 
