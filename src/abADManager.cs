@@ -45,7 +45,7 @@ public class abADManager : MonoBehaviour
     {
         // Any non-zero "Ads" value turns interstitials off; rewarded videos are not gated by it.
         canShowAds = PlayerPrefs.GetInt("Ads", 0) == 0;
-        if (c_ == null)
+        if (c_ == null || c_ == this)
         {
             c_ = this;
             DontDestroyOnLoad(gameObject);
