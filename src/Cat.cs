@@ -59,7 +59,7 @@ public class Cat : MonoBehaviour
                             }
                         }
                     }
-                } if (other.tag == "Dynamic")
+                } if (!isNeg && other.tag == "Dynamic")
                 {
                     // Score is added only while the object is still kinematic. The loop below
                     // makes every sibling non-kinematic, so each group scores once: currentLvl +
