@@ -77,8 +77,9 @@ public class CustomizeController : MonoBehaviour {
                 PlayerPrefs.SetInt ("HasNewSkin", 1);
             }
 
-            // Coin skins only raise the notice and stay locked until buyElement.
-            if (!customize.elements [i].isStar && coin.Coin >= customize.elements [i].price) {
+            // Coin skins not yet owned only raise the notice and stay locked until buyElement.
+            if (!customize.elements [i].isStar && coin.Coin >= customize.elements [i].price
+                && SavingGame._savingGame.customize.isSold [i] == false) {
                 PlayerPrefs.SetInt ("HasNewSkin", 1);
             }
         }
