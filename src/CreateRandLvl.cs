@@ -200,15 +200,15 @@ public class CreateRandLvl : MonoBehaviour
             arr[i] = i + 1;
         for (int i = 0; i < len; i++)
         {
-            int randInt = rand_range.Next(1, count-i);
+            int randInt = rand_range.Next(0, count-i);
 
             if (randInt != 0)
             {
                 int temp = arr[i + randInt];
                 arr[i + randInt] = arr[i];
                 arr[i] = temp;
-                arr_ret[i] = temp;
             }
+            arr_ret[i] = arr[i];
         }
 
         System.Array.Sort(arr_ret);
