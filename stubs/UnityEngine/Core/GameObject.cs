@@ -80,7 +80,7 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface)
-                throw new ArgumentException("GetComponent requires that the requested component '" + typeof(T).Name + "' derives from MonoBehaviour or Component or is an interface.");
+                throw new ArgumentException(typeof(T).Name + " is not a component type, so GetComponent cannot look for it.");
             foreach (Component c in components)
                 if (c is T found && !c.destroyed)
                     return found;
