@@ -91,11 +91,11 @@ public class AudioManager : MonoBehaviour
     {
         // Each play spawns a clone at the cat, so overlapping plays don't cut each other off; the
         // clone is destroyed after 5 seconds, ending longer clips. CatController.c must exist.
-        var py_audio = Object.Instantiate(needAudio.gameObject) as GameObject;
+        var clone = Object.Instantiate(needAudio.gameObject) as GameObject;
 
-        py_audio.transform.position = CatController.c.transform.position;
-        py_audio.SetActive(true);
-        Object.Destroy(py_audio, 5);
+        clone.transform.position = CatController.c.transform.position;
+        clone.SetActive(true);
+        Object.Destroy(clone, 5);
     }
 
     void Start()

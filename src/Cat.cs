@@ -78,8 +78,8 @@ public class Cat : MonoBehaviour
                     }
 
                     other.GetComponent<Rigidbody>().AddForce(GetComponent<Rigidbody>().velocity * -100f, ForceMode.Impulse);
-                    Vector3 pp = new Vector3(GetComponent<Rigidbody>().velocity.x, 0f, 0f);
-                    other.GetComponent<Rigidbody>().AddForce(pp * 1000f);
+                    Vector3 sideVelocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 0f, 0f);
+                    other.GetComponent<Rigidbody>().AddForce(sideVelocity * 1000f);
                 }
             }
         }

@@ -16,9 +16,9 @@ public class UI_Controller : MonoBehaviour
     /// </summary>
     public void UpdateLevelItems()
     {
-        foreach (var zt in allLevelItems)
+        foreach (var levelItem in allLevelItems)
         {
-            zt.Start();
+            levelItem.Start();
         }
     }
     [Header("Settings")]
@@ -141,9 +141,9 @@ public class UI_Controller : MonoBehaviour
         {
             bossLevel.text = I2.Loc.LocalizationManager.GetTranslation("BOSS LEVEL {N}", true, 0, true, false, null, null).Replace("{N}", ((SavingGame._savingGame.levels.currentLvl + 1) / 10).ToString());
 
-            foreach (var zr in resumeObj)
+            foreach (var item in resumeObj)
             {
-                zr.SetActive(false);
+                item.SetActive(false);
             }
         }
         else
@@ -305,9 +305,9 @@ public class UI_Controller : MonoBehaviour
             {
                 // When the countdown runs out, the resume and double-coin offers are hidden again
                 // on every frame.
-                foreach (var zt in resumeObj)
+                foreach (var item in resumeObj)
                 {
-                    zt.SetActive(false);
+                    item.SetActive(false);
                 }
 
                 if(videoHided)
@@ -425,9 +425,9 @@ public class UI_Controller : MonoBehaviour
 
                 if ((SavingGame._savingGame.levels.currentLvl + 1) % 10 == 0)
                 {
-                    foreach (var zt in DisableOnBossLevelLose)
+                    foreach (var item in DisableOnBossLevelLose)
                     {
-                        zt.SetActive(false);
+                        item.SetActive(false);
                     }
                 }
             }
@@ -487,9 +487,9 @@ public class UI_Controller : MonoBehaviour
                 // With no kittens left and the cat on the ground, no revive is offered.
                 if (catController.Kitties.Count == 0 && catController.isGround)
                 {
-                    foreach (var zx in resumeObj)
+                    foreach (var item in resumeObj)
                     {
-                        zx.SetActive(false);
+                        item.SetActive(false);
                     }
                     LoseRestarter.SetActive(true);
                 }
@@ -531,10 +531,10 @@ public class UI_Controller : MonoBehaviour
         {
             // Picks a random hue at full saturation and brightness for the next scene's
             // background.
-            Color rndm = Color.HSVToRGB(Random.Range(0f, 360f) / 360f, 1, 1);
-            PlayerPrefs.SetFloat("backColor.r", rndm.r);
-            PlayerPrefs.SetFloat("backColor.g", rndm.g);
-            PlayerPrefs.SetFloat("backColor.b", rndm.b);
+            Color backColor = Color.HSVToRGB(Random.Range(0f, 360f) / 360f, 1, 1);
+            PlayerPrefs.SetFloat("backColor.r", backColor.r);
+            PlayerPrefs.SetFloat("backColor.g", backColor.g);
+            PlayerPrefs.SetFloat("backColor.b", backColor.b);
         }
 
         // Capped at the last index, so "next" on the final level replays it.

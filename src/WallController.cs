@@ -15,23 +15,23 @@ public class WallController : MonoBehaviour
     HSBColor hsbColor;
     void Start()
     {
-        int inter = SavingGame._savingGame.levels.currentLvl;
+        int textureIndex = SavingGame._savingGame.levels.currentLvl;
         // The texture changes every 5 levels and cycles through colors. colors must not be empty,
         // or % throws. With 4 textures, currentLvl 12 gives 12/5 = 2, and 2 % 4 = 2.
-        inter = inter / 5;
-        inter = inter % colors.Length;
+        textureIndex = textureIndex / 5;
+        textureIndex = textureIndex % colors.Length;
 
         // The integer Random.Range excludes its maximum, so roofs load from "Roofs/0" to
         // RoofsCount - 1.
-        var ivgc = Instantiate(Resources.Load("Roofs/" + Random.Range(0, RoofsCount), typeof(GameObject))) as GameObject;
-        ivgc.SetActive(true);
+        var roof = Instantiate(Resources.Load("Roofs/" + Random.Range(0, RoofsCount), typeof(GameObject))) as GameObject;
+        roof.SetActive(true);
 
         hsbColor = new HSBColor(PatternColor);
 
         // Keeps PatternColor's saturation and brightness and randomises only the hue.
         color = HSBColor.ToColor( new HSBColor (Random.Range(0f, 1f), hsbColor.s, hsbColor.b));
 
-        PatternObj.GetComponent<Renderer>().material.SetTexture("_MainTex", colors[inter]);
+        PatternObj.GetComponent<Renderer>().material.SetTexture("_MainTex", colors[textureIndex]);
         PatternObj.GetComponent<Renderer>().material.SetColor("_Color", color);
     }
     
