@@ -6,7 +6,7 @@ using UnityEngine;
 public class CreateRandLvl : MonoBehaviour
 {
     int lvlRows = 38, currentLvl = 38;
-    float[] startY = new float[3] { -5f, 0f, 5f };
+    float[] startX = new float[3] { -5f, 0f, 5f };
     public Levels _level;
     System.Random rand_range = new System.Random();
     System.Random count_rand = new System.Random();
@@ -170,7 +170,7 @@ public class CreateRandLvl : MonoBehaviour
                     _kittenTypes[indexer_point] = new KittenType();
                     _kittenTypes[indexer_point].isRight = rand_range.Next(100) <= 50 ? true : false;
                     tmpPos.y = Random.Range(currentHeigth - _enemyTypes[i].deltaY, currentHeigth);
-                    tmpPos.x = Random.Range(startY[(int)_enemyTypes[i - 1]._posType], startY[(int)_enemyTypes[i]._posType]);
+                    tmpPos.x = Random.Range(startX[(int)_enemyTypes[i - 1]._posType], startX[(int)_enemyTypes[i]._posType]);
                     tmpPos.z = 0f;
                     _kittenTypes[indexer_point].startPos = tmpPos;
                     indexer_point++;
