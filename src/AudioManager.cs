@@ -91,7 +91,7 @@ public class AudioManager : MonoBehaviour
     {
         // Each play spawns a clone at the cat, so overlapping plays don't cut each other off; the
         // clone is destroyed after 5 seconds, ending longer clips. CatController.c must exist.
-        var clone = Object.Instantiate(needAudio.gameObject) as GameObject;
+        var clone = Object.Instantiate(needAudio.gameObject);
 
         clone.transform.position = CatController.c.transform.position;
         clone.SetActive(true);

@@ -212,8 +212,7 @@ public class CatController : MonoBehaviour
             {
                 if (Win)
                 {
-                    Vector3 deltaPos = Vector3.zero;
-                    Cat.transform.rotation = Quaternion.Euler(deltaPos);
+                    Cat.transform.rotation = Quaternion.Euler(Vector3.zero);
                     // Set at the end of this block so the results are saved once.
                     if (!writedNewData)
                     {

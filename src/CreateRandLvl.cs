@@ -168,7 +168,7 @@ public class CreateRandLvl : MonoBehaviour
                 if (indexer_point < 3 && points[indexer_point] == i)
                 {
                     _kittenTypes[indexer_point] = new KittenType();
-                    _kittenTypes[indexer_point].isRight = rand_range.Next(100) <= 50 ? true : false;
+                    _kittenTypes[indexer_point].isRight = rand_range.Next(100) <= 50;
                     tmpPos.y = Random.Range(currentHeigth - _enemyTypes[i].deltaY, currentHeigth);
                     tmpPos.x = Random.Range(startX[(int)_enemyTypes[i - 1]._posType], startX[(int)_enemyTypes[i]._posType]);
                     tmpPos.z = 0f;

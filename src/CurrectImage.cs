@@ -11,7 +11,7 @@ public class CurrectImage : MonoBehaviour
         {
             // Width/height above 0.6 counts as horizontal; portrait 1080x1920 gives 0.5625, which
             // is vertical.
-            if ((float)Screen.width / (float)Screen.height > 0.6f)
+            if ((float)Screen.width / Screen.height > 0.6f)
             {
                 isVertical = false;
             }

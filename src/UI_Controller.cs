@@ -128,18 +128,18 @@ public class UI_Controller : MonoBehaviour
         // Save indices are 0-based and the HUD is 1-based. A currentLvl of 9 shows "10" here and
         // "11" as the next level.
         currentLvl.text = (SavingGame._savingGame.levels.currentLvl + 1).ToString();
-        WinPanelTxt.text = I2.Loc.LocalizationManager.GetTranslation("level {N} completed!", true, 0, true, false, null, null).Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
+        WinPanelTxt.text = I2.Loc.LocalizationManager.GetTranslation("level {N} completed!").Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
 
-        levelPanel.GetComponent<Text>().text = I2.Loc.LocalizationManager.GetTranslation("Level {N}", true, 0, true, false, null, null).Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
+        levelPanel.GetComponent<Text>().text = I2.Loc.LocalizationManager.GetTranslation("Level {N}").Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
 
         nextLvl.text = (SavingGame._savingGame.levels.currentLvl + 2).ToString();
-        tapPanelLvlTxt.text = I2.Loc.LocalizationManager.GetTranslation("Level {N}", true, 0, true, false, null, null).Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
+        tapPanelLvlTxt.text = I2.Loc.LocalizationManager.GetTranslation("Level {N}").Replace("{N}", (SavingGame._savingGame.levels.currentLvl + 1).ToString());
 
         // Every tenth shown level is a boss level, numbered by tens: currentLvl 19 shows "BOSS
         // LEVEL 2". Boss levels offer no resume.
         if ((SavingGame._savingGame.levels.currentLvl + 1) % 10 == 0)
         {
-            bossLevel.text = I2.Loc.LocalizationManager.GetTranslation("BOSS LEVEL {N}", true, 0, true, false, null, null).Replace("{N}", ((SavingGame._savingGame.levels.currentLvl + 1) / 10).ToString());
+            bossLevel.text = I2.Loc.LocalizationManager.GetTranslation("BOSS LEVEL {N}").Replace("{N}", ((SavingGame._savingGame.levels.currentLvl + 1) / 10).ToString());
 
             foreach (var item in resumeObj)
             {
@@ -416,10 +416,10 @@ public class UI_Controller : MonoBehaviour
                 playBtn.interactable = true;
                 lousePnlCointTxt.text = "+" + catController.coints.ToString();
 
-                StartCoroutine(doItInTime(2, new System.Action(() =>
+                StartCoroutine(doItInTime(2, () =>
                 {
                     UpdateLevelItems();
-                })));
+                }));
 
                 UpdateLevelItems();
 
@@ -470,10 +470,10 @@ public class UI_Controller : MonoBehaviour
                 // boss levels it appears at once.
                 if ((SavingGame._savingGame.levels.currentLvl + 1) % 10 != 0)
                 {
-                    StartCoroutine(doItInTime(3, new System.Action(() =>
+                    StartCoroutine(doItInTime(3, () =>
                     {
                         LoseRestarter.SetActive(true);
-                    })));
+                    }));
 
                     foreach (var item in resumeObj)
                     {
@@ -765,11 +765,11 @@ public class UI_Controller : MonoBehaviour
             // The first child of FreeCoins must carry the Text that shows the reward.
             FreeCoins.transform.GetChild(0).gameObject.GetComponent<Text>().text = "+" + reward;
             FreeCoinButton.SetActive(false);
-            StartCoroutine(doItInTime(1f, new System.Action(() =>
+            StartCoroutine(doItInTime(1f, () =>
             {
                 FreeCoins.SetActive(true);
                 FreeCoinEffect.SetActive(true);
-            })));
+            }));
         }, null);
 
     }
