@@ -105,11 +105,11 @@ public class Enemy : MonoBehaviour {
             // Outer copies take x from the highest and low start points; rotary copies stay on the
             // centre.
             if (obj2 == null)
-                obj2 = Instantiate (enemy._insideActor, new Vector3 ((enemy._moveType == MoveType.rotary) ? transform.position.x : startPositions [0].transform.position.x,
+                obj2 = Instantiate (enemy._insideActor, new Vector3 ((enemy._moveType == MoveType.rotary) ? transform.position.x : startPositions [(int)PosType.highest].transform.position.x,
                                                                      startPos.y, enemy._insideActor.transform.position.z),
                                     enemy._insideActor.transform.rotation, transform);
             if (obj3 == null)
-                obj3 = Instantiate (enemy._insideActor, new Vector3 ((enemy._moveType == MoveType.rotary) ? transform.position.x : startPositions [2].transform.position.x,
+                obj3 = Instantiate (enemy._insideActor, new Vector3 ((enemy._moveType == MoveType.rotary) ? transform.position.x : startPositions [(int)PosType.low].transform.position.x,
                                                                      startPos.y, enemy._insideActor.transform.position.z),
                                     enemy._insideActor.transform.rotation, transform);
 
